@@ -42,9 +42,10 @@ for (string line; (line = Console.ReadLine()) != null;) {
     Input.axes.Clear();
     foreach (var item in line.Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries)) {
         var parts = item.Split('=');
-        if (parts.Length == 1) keys.Add(item);
-        else if (parts[0] == "mouse") Input.mousePosition = new(float.Parse(parts[1].Split(' ')[0]), float.Parse(parts[1].Split(' ')[1]), 0);
-        else Input.axes[parts[0]] = float.Parse(parts[1]);
+        if (parts.Length == 1) { keys.Add(item); continue; }
+        var values = parts[1].Split(' ').Select(float.Parse).ToArray();
+        if (parts[0] == "mouse") Input.mousePosition = new(values[0], values[1], 0);
+        else Input.axes[parts[0]] = values[0];
     }
     Input.Hold(keys);
     var scripts = GameObject.scene.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
