@@ -28,7 +28,7 @@ SceneManager.buildScenes = [
         detection.mask = 1 << 3;
         player.AddComponent<Inputsystem>();
         var look = new GameObject("Camera").AddComponent<PlayerCamera>();
-        look.cameraSensX = look.cameraSensY = 100;
+        look.cameraSensX = look.cameraSensY = 2;
         camera = look.transform;
         new GameObject("Scene check").AddComponent<chceckscene>();
     })

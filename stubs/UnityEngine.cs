@@ -8,6 +8,7 @@ public class SerializeField : Attribute { }
 public record struct Vector3(float x, float y, float z)
 {
     public static Vector3 down => new(0, -1, 0);
+    public static Vector3 zero => new(0, 0, 0);
     public float this[int i] => i == 0 ? x : i == 1 ? y : z;
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
@@ -132,7 +133,6 @@ public static class Cursor
 public class Rigidbody : Component
 {
     public Vector3 velocity;
-    public float mass = 1;
     internal Vector3 force;
     public Vector3 position { get => transform.position; set => transform.position = value; }
     public void AddForce(float x, float y, float z) => force += new Vector3(x, y, z);
@@ -169,18 +169,15 @@ public static class Physics
     public static bool Raycast(Ray ray, float maxDistance, int layerMask) =>
         boxes.Any(b => (layerMask >> b.gameObject.layer & 1) == 1 && hits(ray, maxDistance, b));
 
-    // a box that the ray starts inside is not hit
     static bool hits(Ray ray, float maxDistance, BoxCollider box) {
         float near = 0, far = maxDistance;
-        bool inside = true;
         for (int i = 0; i < 3; i++) {
             float origin = ray.origin[i] - box.transform.position[i], half = box.size[i] / 2;
             float t1 = (-half - origin) / ray.direction[i], t2 = (half - origin) / ray.direction[i];
-            inside &= MathF.Abs(origin) < half;
             near = MathF.Max(near, MathF.Min(t1, t2));
             far = MathF.Min(far, MathF.Max(t1, t2));
         }
-        return !inside && near <= far;
+        return near <= far;
     }
 
     static bool overlap(BoxCollider a, BoxCollider b) =>
@@ -188,7 +185,7 @@ public static class Physics
 
     public static void Simulate(float step) {
         foreach (var rb in GameObject.scene.Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null)) {
-            rb.velocity += (gravity + rb.force * (1 / rb.mass)) * step;
+            rb.velocity += (gravity + rb.force) * step;
             rb.force = default;
             rb.position += rb.velocity * step;
             var box = rb.GetComponent<BoxCollider>();

@@ -43,6 +43,8 @@ public class JobTests
             Assert.Equal(states[^2], states[^1]);
             Assert.True(Math.Abs(states[^1][0] + states[^1][2] - states[30][0] - states[30][2]) > 1);
         }
+        var switched = play([.. hold("w", 30), .. hold("a", 2)]);
+        Assert.Equal(switched[^2][2], switched[^1][2]);
     }
 
     [Fact]

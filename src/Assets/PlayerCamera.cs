@@ -42,8 +42,8 @@ public class PlayerCamera : MonoBehaviour
         // gets the mouse movement
         getMouseMovement();
 
-        float posX = mouseX * cameraSensX * Time.deltaTime;
-        float posY = mouseY * cameraSensY * Time.deltaTime;
+        float posX = mouseX * cameraSensX;
+        float posY = mouseY * cameraSensY;
 
         // rotate the camera keeping in mind that -= posY is needed to be more intuitive
         camera.Rotate(-posY,0f,0f);

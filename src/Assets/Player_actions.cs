@@ -86,21 +86,25 @@ public class Playeractions : MonoBehaviour
     }
 
     public void forward() {
+        if (!buttonPressed) inputDirection = Vector3.zero;
         inputDirection.x += 1;
         buttonPressed = true;
     }
 
     public void backward() {
+        if (!buttonPressed) inputDirection = Vector3.zero;
         inputDirection.x -= 1;
         buttonPressed = true;
     }
 
     public void left() {
+        if (!buttonPressed) inputDirection = Vector3.zero;
         inputDirection.z += 1;
         buttonPressed = true;
     }
 
     public void right() {
+        if (!buttonPressed) inputDirection = Vector3.zero;
         inputDirection.z -= 1;
         buttonPressed = true;
     }
