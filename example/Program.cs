@@ -16,7 +16,7 @@ SceneManager.buildScenes = [
         menuButton.defaultColor = new(1, 1, 1, 1);
         menuButton.hoverColor = new(0.5f, 0.5f, 0.5f, 1);
         menuButton.clickColor = new(0.25f, 0.25f, 0.25f, 1);
-        new GameObject("Scene check").AddComponent<chceckscene>();
+        new GameObject("Scene check").AddComponent<checkscene>();
     }),
     ("Game", () => {
         box("Floor", -0.5f, new(20, 1, 20)).layer = 3;
@@ -30,7 +30,7 @@ SceneManager.buildScenes = [
         var look = new GameObject("Camera").AddComponent<PlayerCamera>();
         look.cameraSensX = look.cameraSensY = 2;
         camera = look.transform;
-        new GameObject("Scene check").AddComponent<chceckscene>();
+        new GameObject("Scene check").AddComponent<checkscene>();
     })
 ];
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class chceckscene : MonoBehaviour
+public class checkscene : MonoBehaviour
 {
     void Start()
     {
